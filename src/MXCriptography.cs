@@ -84,7 +84,7 @@ namespace RalbeLor
                 Rijndael r = Rijndael.Create();
                 MemoryStream ms = new MemoryStream(inputbyteArray);
                 CryptoStream cs = new CryptoStream(ms, r.CreateDecryptor(KeyValue, IVValue), CryptoStreamMode.Read);
-                int Cadenabyte = cs.Read(outputbyteArray, 0, outputbyteArray.Length);
+                int Cadenabyte = cs.ReadAtLeast(outputbyteArray, outputbyteArray.Length, false);
                 ms.Close();
                 cs.Close();
                 // Only the count actually read is decoded, so the unused tail of the buffer is

@@ -41,5 +41,15 @@ namespace RalbeLor
                 cripto.EncriptarCadena("hello", "AQIDBAU=", "uPLdDsKmTCeeBuSXA3xYxA=="));
             Assert.StartsWith("Specified key is not a valid size for this algorithm.", ex.Message);
         }
+
+        //Función que prueba que una cadena de varios bloques y con acentos vuelve entera.
+        [Fact]
+        public void DesencriptaCadenaDevuelveLaCadenaEntera()
+        {
+            string key = cripto.GeneraKey();
+            string iv = cripto.GeneraIV();
+            string Cadena = "Una cadena bastante más larga que dieciséis bytes, con acentos: ñandú";
+            Assert.Equal(Cadena, cripto.DesencriptaCadena(cripto.EncriptarCadena(Cadena, key, iv), key, iv));
+        }
     }
 }
