@@ -48,12 +48,13 @@ namespace RalbeLor
             {
                 byte[] KeyValue = Convert.FromBase64String(key);
                 byte[] IVValue = Convert.FromBase64String(iv);
-                Rijndael r = Rijndael.Create();
+                using Rijndael r = Rijndael.Create();
                 // This matches the 16-byte IV from GeneraIV; the decryptor relies on the same
                 // default block size.
                 r.BlockSize = 128;
                 MemoryStream ms = new MemoryStream();
-                CryptoStream cs = new CryptoStream(ms, r.CreateEncryptor(KeyValue, IVValue), CryptoStreamMode.Write);
+                using ICryptoTransform Encriptador = r.CreateEncryptor(KeyValue, IVValue);
+                using CryptoStream cs = new CryptoStream(ms, Encriptador, CryptoStreamMode.Write);
                 byte[] inputbyteArray = Encoding.UTF8.GetBytes(Cadena);
                 cs.Write(inputbyteArray, 0, inputbyteArray.Length);
                 // This writes the padded final block. Without it the last partial block never
@@ -81,9 +82,10 @@ namespace RalbeLor
                 // After padding is removed the plaintext is never longer than the ciphertext, so
                 // this buffer is large enough.
                 byte[] outputbyteArray = new byte[inputbyteArray.Length];
-                Rijndael r = Rijndael.Create();
+                using Rijndael r = Rijndael.Create();
                 MemoryStream ms = new MemoryStream(inputbyteArray);
-                CryptoStream cs = new CryptoStream(ms, r.CreateDecryptor(KeyValue, IVValue), CryptoStreamMode.Read);
+                using ICryptoTransform Desencriptador = r.CreateDecryptor(KeyValue, IVValue);
+                using CryptoStream cs = new CryptoStream(ms, Desencriptador, CryptoStreamMode.Read);
                 int Cadenabyte = cs.ReadAtLeast(outputbyteArray, outputbyteArray.Length, false);
                 ms.Close();
                 cs.Close();
